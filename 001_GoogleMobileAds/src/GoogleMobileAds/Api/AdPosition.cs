@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Screen edge where a banner view is anchored when passed to CreateBannerView.
+    /// </summary>
+    public enum AdPosition
+    {
+        Top,
+        Bottom
+    };
+}

@@ -1,0 +1,143 @@
+using UnityEngine;
+
+/// <summary>
+/// Hit points for the player, regular enemies and objects whose name contains poulpiTrafoOdasi.
+/// Behaviour branches on the object name, so renaming prefabs changes it.
+/// </summary>
+public class HealthScript : MonoBehaviour
+{
+    public int hp = 1;
+    public bool isEnemy = true;
+    public GameObject exlopsion;
+    public GameObject otherExlopsion;
+    public Sprite health100;
+    public Sprite health75;
+    public Sprite health50;
+    public Sprite health25;
+    public Sprite health0;
+    public SpriteRenderer healthObject;
+    public EnemyCount gam;
+
+    public void Damage(int damageCount)
+    {
+        hp -= damageCount;
+        if (this.name == "Player")
+        {
+            // Sprites change only at exact hp values 35, 20, 10 and 0. Damage that skips one, such
+            // as 40 minus 6 giving 34, keeps the previous sprite.
+            if (hp == 35)
+            {
+                healthObject.sprite = health75;
+            }
+            else if (hp == 20)
+            {
+                healthObject.sprite = health50;
+            }
+            else if (hp == 10)
+            {
+                healthObject.sprite = health25;
+            }
+            else if (hp == 0)
+            {
+                healthObject.sprite = health0;        
+            }
+        }
+
+        if (this.name.Contains("poulpiTrafoOdasi"))
+        {
+            if (hp == 35)
+            {
+                healthObject.sprite = health75;
+            }
+            else if (hp == 20)
+            {
+                healthObject.sprite = health50;
+            }
+            else if (hp == 10)
+            {
+                healthObject.sprite = health25;
+            }
+            else if (hp == 0)
+            {
+                healthObject.sprite = health0;
+            }
+
+        }
+
+        // Every hit on this object adds 1 to 3 points, because the integer Random.Range excludes
+        // 4. This happens before any death check.
+        if (this.name.Contains("poulpiTrafoOdasi"))
+        {
+            int tmp = PlayerPrefs.GetInt("Score");
+            tmp += Random.Range(1,4);
+            PlayerPrefs.SetInt("Score", tmp);
+            GameObject enemuCountObject = GameObject.Find("P_EnemyCount");
+            TextMesh c = (TextMesh)enemuCountObject.GetComponent<TextMesh>();
+            c.text = tmp.ToString();
+        }
+        if (hp <= 0)
+        {
+            // Regular enemy: adds 1 point, then leaves a 0.2 s explosion at its x and y, keeping
+            // the prefab's z.
+            if (this.name != "Player" && !this.name.Contains("poulpiTrafoOdasi"))
+            {
+                int tmp = PlayerPrefs.GetInt("Score");
+                tmp += 1;
+                PlayerPrefs.SetInt("Score", tmp);
+                GameObject enemuCountObject = GameObject.Find("P_EnemyCount");
+                TextMesh c = (TextMesh)enemuCountObject.GetComponent<TextMesh>();
+                c.text = tmp.ToString();
+
+                GameObject exlopsionNew = Instantiate(exlopsion) as GameObject;
+                Vector3 newExlopsionPosition = new Vector3(transform.position.x, transform.position.y, exlopsionNew.transform.position.z);
+                exlopsionNew.transform.position = newExlopsionPosition;
+                Destroy(exlopsionNew, 0.2f);
+
+                Destroy(gameObject);
+            }
+            else if (this.name.Contains("poulpiTrafoOdasi"))
+            {
+                // This local shadows the gam field and is found by name, so a scene object called
+                // EnemyCountObject must exist.
+                GameObject enemuCountObject = GameObject.Find("EnemyCountObject");
+                EnemyCount gam = (EnemyCount)enemuCountObject.GetComponent<EnemyCount>();
+
+                GameObject exlopsionNew = Instantiate(exlopsion) as GameObject;
+                Vector3 newExlopsionPosition = new Vector3(transform.position.x, transform.position.y, exlopsionNew.transform.position.z);
+                exlopsionNew.transform.position = newExlopsionPosition;
+
+                gam.LoadGameOver();
+                Destroy(exlopsionNew, 0.2f);
+                Destroy(gameObject);
+            }
+            else
+            {
+                // Player death reaches game over through the gam field, so the field must be
+                // assigned on the player.
+                GameObject otherExlopsionNew = Instantiate(otherExlopsion) as GameObject;
+                Vector3 newExlopsionPosition = new Vector3(transform.position.x, transform.position.y, otherExlopsionNew.transform.position.z);
+                otherExlopsionNew.transform.position = newExlopsionPosition;
+
+                gam.LoadGameOver();
+                Destroy(gameObject);
+            }
+
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D otherCollider)
+    {
+
+        ShotScript shot = otherCollider.gameObject.GetComponent<ShotScript>();
+        if (shot != null)
+        {
+            // Only shots from the other side cause damage. The shot is destroyed on every hit that
+            // counts.
+            if (shot.isEnemyShot != isEnemy)
+            {
+                Damage(shot.damage);
+                Destroy(shot.gameObject);
+            }
+        }
+    }
+}

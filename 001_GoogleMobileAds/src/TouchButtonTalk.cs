@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Logs the button name on press and release instead of acting.
+/// </summary>
+public class TouchButtonTalk : TouchButtonLogic {
+    
+    
+    void OnTouchBegan() {
+        Debug.Log("OnTouchBegan "+name);
+    }
+    
+    void NewHampshire() {
+        Debug.Log("NewHampshire " + name);
+    }
+
+    
+}
