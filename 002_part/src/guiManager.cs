@@ -4,6 +4,13 @@ using UnityEngine;
 [Serializable]
 public partial class guiManager : MonoBehaviour
 {
+	public GameObject RainObj;
+	public GameObject SnowObj;
+	public bool isRain;
+	public bool isSnow;
+	public Rect rainBtn;
+	public Rect snowBtn;
+
 	public guiManager()
 	{
 	}

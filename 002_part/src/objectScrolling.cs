@@ -4,6 +4,11 @@ using UnityEngine;
 [Serializable]
 public partial class objectScrolling : MonoBehaviour
 {
+	public float speed;
+	public bool isVertical;
+	public float resetDistance;
+	public float initialDistance;
+
 	public objectScrolling()
 	{
 	}

@@ -4,6 +4,9 @@ using UnityEngine;
 [Serializable]
 public partial class uvScrolling : MonoBehaviour
 {
+	public float scrollSpeed;
+	public bool isVertical;
+
 	public uvScrolling()
 	{
 		this.scrollSpeed = 20;
