@@ -399,7 +399,7 @@ namespace UnityEngine
             Run("FixedUpdate");
             Physics();
             Run("Update");
-            foreach (var call in invokes.Where(Due).ToList())
+            foreach (var call in invokes.Where(i => Due(i.due)).ToList())
             {
                 invokes.Remove(call);
                 if (!call.owner.gameObject.destroyed)
@@ -422,8 +422,6 @@ namespace UnityEngine
             Input.touches = new Touch[0];
             GUI.click = null;
         }
-
-        static bool Due((MonoBehaviour, string, float due) call) => Due(call.due);
 
         static bool Due(float due) => Time.time >= due - Time.deltaTime / 2;
 
