@@ -1,6 +1,7 @@
 // Stands in for the ad platform behind the Google Mobile Ads plugin: no ad is fetched or drawn. It
-// logs through Debug.Log what a phone would show, once for each change. An interstitial counts as
-// loaded from LoadAd until it is shown, and is closed right after it is shown.
+// logs through Debug.Log what a phone would show, once for each change, and each interstitial's
+// release. An interstitial counts as loaded from LoadAd until it is shown or destroyed, and is closed
+// right after it is shown.
 using GoogleMobileAds.Api;
 using UnityEngine;
 
@@ -68,6 +69,10 @@ namespace GoogleMobileAds.Common
             }
         }
 
-        public void DestroyInterstitial() { }
+        public void DestroyInterstitial()
+        {
+            loaded = false;
+            Debug.Log("Ad: interstitial destroyed");
+        }
     }
 }

@@ -413,7 +413,7 @@ namespace UnityEngine
             foreach (var doom in doomed.Where(d => Due(d.due)).ToList())
             {
                 doomed.Remove(doom);
-                doom.target.destroyed = true;
+                Remove(doom.target);
                 Objects.Remove(doom.target);
             }
             Time.time += Time.deltaTime;
@@ -445,7 +445,7 @@ namespace UnityEngine
                 Console.WriteLine("Scene '" + name + "' couldn't be loaded");
                 return;
             }
-            Objects.ForEach(o => o.destroyed = true);
+            Objects.ToList().ForEach(Remove);
             Objects.Clear();
             invokes.Clear();
             routines.Clear();
@@ -454,6 +454,16 @@ namespace UnityEngine
             Application.loadedLevelName = scene;
             Scenes[scene]();
             Objects.ToList().ForEach(Awaken);
+        }
+
+        /// <summary>Takes the object out of the scene; its scripts get OnDestroy once.</summary>
+        static void Remove(GameObject o)
+        {
+            if (!o.destroyed)
+            {
+                o.destroyed = true;
+                o.components.OfType<MonoBehaviour>().ToList().ForEach(s => Send(s, "OnDestroy"));
+            }
         }
 
         static void Awaken(GameObject o)
