@@ -79,9 +79,10 @@ public class JobTests
     public void J2_TalkingButtonLogsInsteadOfActing()
     {
         Open("test");
-        Type("touch 400 240 Began;touch 400 240 Ended;wait 0.02");
+        Type("touch 400 240 Began;touch 400 240 Moved 0 5;touch 400 240 Canceled;touch 400 240 Ended;wait 0.02");
         Assert.Contains("OnTouchBegan talk basla", log.ToString());
         Assert.Contains("NewHampshire talk basla", log.ToString());
+        Assert.DoesNotContain("has no receiver", log.ToString());
         Assert.Equal("test", Application.loadedLevelName);
     }
 

@@ -14,5 +14,11 @@ public class TouchButtonTalk : TouchButtonLogic {
         Debug.Log("NewHampshire " + name);
     }
 
+    void OnTouchMove() {
+    }
+
+    void OnTouchCanceled() {
+    }
+
     
 }
