@@ -313,6 +313,10 @@ public class JobTests
         Type("wait 0.5");
         float y = sweep.transform.position.y;
         Assert.Equal(Mathf.PingPong((Time.time - 0.02f) * sweep.moveSpeed, sweep.moveDistance) - sweep.moveDistance / 2, y, 3);
+        GameObject deep = (GameObject)UnityEngine.Object.Instantiate(sweep.gameObject);
+        deep.transform.position = new Vector3(0, 0, 3);
+        Type("wait 0.04");
+        Assert.Equal(3f, deep.transform.position.z);
     }
 
     [Fact]

@@ -13,6 +13,7 @@ public class SpawnerTestScript : MonoBehaviour
         // Integer Random.Range excludes the maximum, so speed is 1 or 2 and distance is 2, 3 or 4.
         moveSpeed = Random.Range(1, 3);
         moveDistance = Random.Range(2, 5);
+        startPosition = transform.position;
         
     }
 
