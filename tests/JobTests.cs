@@ -21,6 +21,7 @@ public class JobTests
         }
         Host.quit = false;
         Time.time = 0;
+        Host.Objects.Clear(); // the last test's scene goes without messages, so its logs stay out of this one
         Console.SetOut(log = new StringWriter());
         Game.Open(scene);
     }
@@ -325,9 +326,10 @@ public class JobTests
         Open("menu");
         Assert.Contains("Ad: banner YOUR_ADMOB_AD_UNIT_ID created at Bottom\nAd: banner loaded", log.ToString());
         Assert.DoesNotContain("destroyed", log.ToString());
-        Open("sahne");
-        Type("wait 1");
+        Type("touch 400 288 Ended;wait 0.04");
         Assert.Single(log.ToString().Split('\n'), line => line == "Ad: banner destroyed");
+        Type("touch 400 336 Ended;wait 1");
+        Assert.Equal(3, log.ToString().Split('\n').Count(line => line == "Ad: banner destroyed"));
     }
 
     [Fact]
@@ -339,6 +341,8 @@ public class JobTests
         Assert.DoesNotContain("shown", log.ToString());
         Type("wait 0.2");
         Assert.EndsWith("Ad: interstitial shown\nAd: interstitial closed\nAd: interstitial loaded\n", log.ToString());
+        Type("key Escape;wait 0.04");
+        Assert.Contains("Ad: interstitial destroyed", log.ToString());
     }
 
     [Fact]

@@ -28,4 +28,9 @@ public class AdmobAdsScript : MonoBehaviour {
             this.reklamObjesi.Destroy();
         }
     }
+
+    private void OnDestroy() {
+        // The banner leaves with the scene that requested it, so no scene change leaves one on screen.
+        this.reklamObjesi.Destroy();
+    }
 }

@@ -53,10 +53,10 @@ public class FullAdmobAdsScript : MonoBehaviour
     void Update()
     {
         timer += Time.deltaTime;
-        if (timer > spawnTime)
+        // The interval ends only once the ad has loaded, so one coroutine shows each ad and a slow
+        // load doesn't leave several waiting to show it in a burst.
+        if (timer > spawnTime && reklamObjesi.IsLoaded())
         {
-            // Each interval starts a new coroutine, so several may be waiting for the same ad at
-            // once.
             StartCoroutine(ReklamiGoster());
             
             timer = 0.0f;
@@ -79,5 +79,11 @@ public class FullAdmobAdsScript : MonoBehaviour
         reklamObjesi.LoadAd(request);
 
 
+    }
+    void OnDestroy()
+    {
+        // The interstitial and its close handler go with the scene, so a reload doesn't add another.
+        reklamObjesi.AdClosed -= new System.EventHandler<System.EventArgs>(YeniReklamAl);
+        reklamObjesi.Destroy();
     }
 }
