@@ -28,7 +28,7 @@ public class TouchButtonColor : TouchButtonLogic {
     /// matters if a name holds several. "tekrar" reloads "sahne" with whatever "Seviye" was stored
     /// last.
     /// </summary>
-    void NewHampshire() {
+    void OnTouchEnded() {
         if (this.gameObject.name.Contains("basla")) {
             Application.LoadLevel("select");
         }

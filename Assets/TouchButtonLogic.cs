@@ -42,7 +42,7 @@ public class TouchButtonLogic : MonoBehaviour {
 
                     // When the point of user's touch is finished, The specific function is go SendMessage.
                     if (Input.GetTouch(i).phase == TouchPhase.Ended)
-                        SendMessage("NewHampshire");
+                        SendMessage("OnTouchEnded");
 
                     // When the point of user's touch is move in the scene, The specific function is go SendMessage.
                     if (Input.GetTouch(i).phase == TouchPhase.Moved)

@@ -10,7 +10,7 @@ public class TouchButtonTalk : TouchButtonLogic {
         Debug.Log("OnTouchBegan "+name);
     }
     
-    void NewHampshire() {
+    void OnTouchEnded() {
         Debug.Log("NewHampshire " + name);
     }
 
