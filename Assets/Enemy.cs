@@ -38,12 +38,11 @@ public class Enemy : MonoBehaviour
         // then moved 3 world units right.
         float leftBorder = Camera.main.ViewportToWorldPoint(new Vector3(0.1f, 0, distance)).x;
         float rightBorder = Camera.main.ViewportToWorldPoint(new Vector3(0.9f, 0, distance)).x;
-        // topBorder holds viewport y 0, the bottom edge, and bottomBorder holds y 1, the top. This
-        // way Clamp receives the minimum first and the maximum second.
-        float topBorder = Camera.main.ViewportToWorldPoint(new Vector3(0, 0, distance)).y;
-        float bottomBorder = Camera.main.ViewportToWorldPoint(new Vector3(0, 1, distance)).y;
+        // Vertically it stays within the full viewport height: y 0 is the bottom, y 1 the top.
+        float bottomBorder = Camera.main.ViewportToWorldPoint(new Vector3(0, 0, distance)).y;
+        float topBorder = Camera.main.ViewportToWorldPoint(new Vector3(0, 1, distance)).y;
         //Clamp our Sprites in the playground
-        transform.position = new Vector3(Mathf.Clamp(transform.position.x, leftBorder, rightBorder) + 3, Mathf.Clamp(transform.position.y, topBorder, bottomBorder), transform.position.z);
+        transform.position = new Vector3(Mathf.Clamp(transform.position.x, leftBorder, rightBorder) + 3, Mathf.Clamp(transform.position.y, bottomBorder, topBorder), transform.position.z);
         
         //To avoid the overlap collider, it can check the collider for all Sprites of Enemy. 
         hasSpawn = false;

@@ -71,8 +71,8 @@ public class HealthScript : MonoBehaviour
             int tmp = PlayerPrefs.GetInt("Score");
             tmp += Random.Range(1,4);
             PlayerPrefs.SetInt("Score", tmp);
-            GameObject enemuCountObject = GameObject.Find("P_EnemyCount");
-            TextMesh c = (TextMesh)enemuCountObject.GetComponent<TextMesh>();
+            GameObject enemyCountObject = GameObject.Find("P_EnemyCount");
+            TextMesh c = enemyCountObject.GetComponent<TextMesh>();
             c.text = tmp.ToString();
         }
         if (hp <= 0)
@@ -84,14 +84,14 @@ public class HealthScript : MonoBehaviour
                 int tmp = PlayerPrefs.GetInt("Score");
                 tmp += 1;
                 PlayerPrefs.SetInt("Score", tmp);
-                GameObject enemuCountObject = GameObject.Find("P_EnemyCount");
-                TextMesh c = (TextMesh)enemuCountObject.GetComponent<TextMesh>();
+                GameObject enemyCountObject = GameObject.Find("P_EnemyCount");
+                TextMesh c = enemyCountObject.GetComponent<TextMesh>();
                 c.text = tmp.ToString();
 
-                GameObject exlopsionNew = Instantiate(exlopsion) as GameObject;
-                Vector3 newExlopsionPosition = new Vector3(transform.position.x, transform.position.y, exlopsionNew.transform.position.z);
-                exlopsionNew.transform.position = newExlopsionPosition;
-                Destroy(exlopsionNew, 0.2f);
+                GameObject explosionNew = Instantiate(exlopsion) as GameObject;
+                Vector3 newExplosionPosition = new Vector3(transform.position.x, transform.position.y, explosionNew.transform.position.z);
+                explosionNew.transform.position = newExplosionPosition;
+                Destroy(explosionNew, 0.2f);
 
                 Destroy(gameObject);
             }
@@ -99,24 +99,24 @@ public class HealthScript : MonoBehaviour
             {
                 // This local shadows the gam field and is found by name, so a scene object called
                 // EnemyCountObject must exist.
-                GameObject enemuCountObject = GameObject.Find("EnemyCountObject");
-                EnemyCount gam = (EnemyCount)enemuCountObject.GetComponent<EnemyCount>();
+                GameObject enemyCountObject = GameObject.Find("EnemyCountObject");
+                EnemyCount gam = enemyCountObject.GetComponent<EnemyCount>();
 
-                GameObject exlopsionNew = Instantiate(exlopsion) as GameObject;
-                Vector3 newExlopsionPosition = new Vector3(transform.position.x, transform.position.y, exlopsionNew.transform.position.z);
-                exlopsionNew.transform.position = newExlopsionPosition;
+                GameObject explosionNew = Instantiate(exlopsion) as GameObject;
+                Vector3 newExplosionPosition = new Vector3(transform.position.x, transform.position.y, explosionNew.transform.position.z);
+                explosionNew.transform.position = newExplosionPosition;
 
                 gam.LoadGameOver();
-                Destroy(exlopsionNew, 0.2f);
+                Destroy(explosionNew, 0.2f);
                 Destroy(gameObject);
             }
             else
             {
                 // Player death reaches game over through the gam field, so the field must be
                 // assigned on the player.
-                GameObject otherExlopsionNew = Instantiate(otherExlopsion) as GameObject;
-                Vector3 newExlopsionPosition = new Vector3(transform.position.x, transform.position.y, otherExlopsionNew.transform.position.z);
-                otherExlopsionNew.transform.position = newExlopsionPosition;
+                GameObject otherExplosionNew = Instantiate(otherExlopsion) as GameObject;
+                Vector3 newExplosionPosition = new Vector3(transform.position.x, transform.position.y, otherExplosionNew.transform.position.z);
+                otherExplosionNew.transform.position = newExplosionPosition;
 
                 gam.LoadGameOver();
                 Destroy(gameObject);

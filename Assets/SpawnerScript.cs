@@ -19,7 +19,7 @@ public class SpawnerScript : MonoBehaviour
 
     public MoveTouch pos;
 
-    float newXPos = -10;
+    float newYPos = -10;
     public float moveSpeed = 1.0f;
     public float moveDistance = 4.0f;
 
@@ -55,9 +55,9 @@ public class SpawnerScript : MonoBehaviour
     {
         // PingPong sweeps 0 to moveDistance, and subtracting half centres it. A distance of 4
         // gives -2 to 2.
-        newXPos = Mathf.PingPong(Time.time * moveSpeed, moveDistance) - moveDistance / 2;
+        newYPos = Mathf.PingPong(Time.time * moveSpeed, moveDistance) - moveDistance / 2;
         // x is taken from startPosition.y, while y follows the PingPong value.
-        transform.position = new Vector3(startPosition.y, newXPos, startPosition.z);
+        transform.position = new Vector3(startPosition.y, newYPos, startPosition.z);
 
 		float z = (transform.position - Camera.main.transform.position).z;
 		float leftMostBound = Camera.main.ViewportToWorldPoint(new Vector3(0.1f, 0, z)).x;

@@ -4,7 +4,7 @@ public class SpawnerTestScript : MonoBehaviour
 {
     private Vector3 startPosition;
 
-    float newXPos = -10;
+    float newYPos = -10;
     public float moveSpeed = 1.0f;
     public float moveDistance = 4.0f;
 
@@ -19,8 +19,8 @@ public class SpawnerTestScript : MonoBehaviour
 
     void Update()
     {
-        newXPos = Mathf.PingPong(Time.time * moveSpeed, moveDistance) - moveDistance / 2;
-        transform.position = new Vector3(transform.position.x, newXPos, startPosition.z);
+        newYPos = Mathf.PingPong(Time.time * moveSpeed, moveDistance) - moveDistance / 2;
+        transform.position = new Vector3(transform.position.x, newYPos, startPosition.z);
 		
     }
 }
