@@ -44,7 +44,7 @@ public class FullAdmobAdsScript : MonoBehaviour
         reklamObjesi = new InterstitialAd("ca-app-pub-0000000000000000/0000000000");
 
         // Register for ad events.
-        reklamObjesi.AdClosed += new System.EventHandler<System.EventArgs>(YeniReklamAl);
+        reklamObjesi.AdClosed += YeniReklamAl;
         // Loads the first ad directly. After that, each AdClosed event requests the next one.
         YeniReklamAl(null,null);
     }
@@ -83,7 +83,7 @@ public class FullAdmobAdsScript : MonoBehaviour
     void OnDestroy()
     {
         // The interstitial and its close handler go with the scene, so a reload doesn't add another.
-        reklamObjesi.AdClosed -= new System.EventHandler<System.EventArgs>(YeniReklamAl);
+        reklamObjesi.AdClosed -= YeniReklamAl;
         reklamObjesi.Destroy();
     }
 }
