@@ -1,8 +1,6 @@
-using System;
 using UnityEngine;
 
-[Serializable]
-public partial class guiManager : MonoBehaviour
+public class guiManager : MonoBehaviour
 {
 	public GameObject RainObj;
 	public GameObject SnowObj;
@@ -11,12 +9,8 @@ public partial class guiManager : MonoBehaviour
 	public Rect rainBtn;
 	public Rect snowBtn;
 
-	public guiManager()
-	{
-	}
-
 	// Use this for initialization
-	public  void Start()
+	public void Start()
 	{
 		// Start finds the objects by the names "rain" and "snow"; if either is missing, Update
 		// fails on a null reference every frame.
@@ -25,14 +19,14 @@ public partial class guiManager : MonoBehaviour
 	}
 
 	// Update is called once per frame
-	public  void Update()
+	public void Update()
 	{
 		// Visibility is reapplied every frame, so a toggle in OnGUI shows up on the next Update.
 		RainObj.renderer.enabled = isRain;
 		SnowObj.renderer.enabled = isSnow;
 	}
 
-	public  void OnGUI()
+	public void OnGUI()
 	{
 		string rainText = null;
 		string snowText = null;

@@ -1,25 +1,19 @@
-using System;
 using UnityEngine;
 
-[Serializable]
-public partial class objectScrolling : MonoBehaviour
+public class objectScrolling : MonoBehaviour
 {
 	public float speed;
 	public bool isVertical;
 	public float resetDistance;
 	public float initialDistance;
 
-	public objectScrolling()
-	{
-	}
-
 	// Use this for initialization
-	public  void Start()
+	public void Start()
 	{
 	}
 
 	// Update is called once per frame
-	public  void Update()
+	public void Update()
 	{
 		// Scaling by deltaTime keeps the speed in units per second whatever the frame rate.
 		float dist = speed * Time.deltaTime;

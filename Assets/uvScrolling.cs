@@ -1,24 +1,17 @@
-using System;
 using UnityEngine;
 
-[Serializable]
-public partial class uvScrolling : MonoBehaviour
+public class uvScrolling : MonoBehaviour
 {
-	public float scrollSpeed;
+	public float scrollSpeed = 20;
 	public bool isVertical;
 
-	public uvScrolling()
-	{
-		this.scrollSpeed = 20;
-	}
-
 	// Use this for initialization
-	public  void Start()
+	public void Start()
 	{
 	}
 
 	// Update is called once per frame
-	public  void Update()
+	public void Update()
 	{
 		// The offset comes from total elapsed time, not per-frame steps; at scrollSpeed 20 it
 		// reaches -40 after two seconds.
