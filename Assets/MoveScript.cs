@@ -40,7 +40,7 @@ public class MoveScript : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        // 4 - Velocity
+        // Velocity
         rigidbody2D.velocity = movement;
     }
 }

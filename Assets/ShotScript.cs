@@ -3,7 +3,7 @@ using UnityEngine;
 public class ShotScript : MonoBehaviour
 {
 
-	// 1 - Designer variables
+	// Designer variables
 
 	public int damage = 1;
 
@@ -11,7 +11,7 @@ public class ShotScript : MonoBehaviour
 
 	void Start()
 	{
-		 //2 - Limited time to live to avoid any leak
+		 // Limited time to live to avoid any leak
 		 Destroy(gameObject, 20); // 20sn yok et.
 	}
 
