@@ -51,7 +51,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J1_MenuButtonsShrinkActAndRestore()
+    public void MenuButtonsShrinkActAndRestore()
     {
         Open("menu");
         Transform basla = Find("basla").transform;
@@ -77,7 +77,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_TalkingButtonLogsInsteadOfActing()
+    public void TalkingButtonLogsInsteadOfActing()
     {
         Open("test");
         Type("touch 400 240 Began;touch 400 240 Moved 0 5;touch 400 240 Canceled;touch 400 240 Ended;wait 0.02");
@@ -92,7 +92,7 @@ public class JobTests
     [InlineData("orta", 240, 7, 0.3f, 3f, 2f)]
     [InlineData("zor", 144, 8, 0.4f, 2f, 2f)]
     [InlineData("", 0, 10, 0.25f, 0.25f, 2f)]
-    public void J3_DifficultySetsSpeedsRatesAndInterval(string seviye, int buttonY, float speed, float playerRate, float bossRate, float interval)
+    public void DifficultySetsSpeedsRatesAndInterval(string seviye, int buttonY, float speed, float playerRate, float bossRate, float interval)
     {
         if (buttonY > 0)
         {
@@ -117,7 +117,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_VerticalDragMovesAndFiresWithinTheView()
+    public void VerticalDragMovesAndFiresWithinTheView()
     {
         Open("sahne", "kolay");
         Transform ship = Find("Player").transform;
@@ -134,7 +134,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_ShotsRespectTheRateFlyAndExpire()
+    public void ShotsRespectTheRateFlyAndExpire()
     {
         Open("sahne", "kolay");
         Type("touch 100 100 Moved;touch 100 100 Moved;wait 0.3;touch 100 100 Moved");
@@ -150,7 +150,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_SpawnerSpawnsCreatesTheBossOnceAndGoesBack()
+    public void SpawnerSpawnsCreatesTheBossOnceAndGoesBack()
     {
         Open("sahne", "zor");
         Type("wait 1.9");
@@ -171,7 +171,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_EnemyIsPlacedInertThenMovesAndFires()
+    public void EnemyIsPlacedInertThenMovesAndFires()
     {
         Open("sahne", "kolay");
         Type("wait 3.2");
@@ -187,7 +187,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_KilledEnemyScoresAndExplodes()
+    public void KilledEnemyScoresAndExplodes()
     {
         Open("sahne", "kolay");
         GameObject enemy = Spawn(Spawner.spawnerKolayObject, 0, 0);
@@ -246,7 +246,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_ScoreScreenKeepsTheHighestScore()
+    public void ScoreScreenKeepsTheHighestScore()
     {
         Open("gameScore");
         Assert.Equal("Skor : 0", Find("Skor").GetComponent<TextMesh>().text);
@@ -264,7 +264,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_OutOfViewObjectsAreDestroyedAndTheBossEndsTheGame()
+    public void OutOfViewObjectsAreDestroyedAndTheBossEndsTheGame()
     {
         Open("sahne", "kolay");
         GameObject enemy = Spawn(Spawner.spawnerKolayObject, 0, 0);
@@ -282,7 +282,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_HudIsPinnedToTheView()
+    public void HudIsPinnedToTheView()
     {
         Open("select");
         Assert.Equal(new Vector3(6.667f, 4, -6).ToString(), Find("HUD").transform.position.ToString());
@@ -292,7 +292,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_CameraShakesAndReturnsToRest()
+    public void CameraShakesAndReturnsToRest()
     {
         Open("sahne");
         Transform view = Camera.main.transform;
@@ -305,7 +305,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_TestSweeperMovesWithinItsDistance()
+    public void TestSweeperMovesWithinItsDistance()
     {
         Open("test");
         SpawnerTestScript sweep = Find("sweeper").GetComponent<SpawnerTestScript>();
@@ -321,7 +321,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_BannerIsRequestedAndDestroyedInTheGame()
+    public void BannerIsRequestedAndDestroyedInTheGame()
     {
         Open("menu");
         Assert.Contains("Ad: banner YOUR_ADMOB_AD_UNIT_ID created at Bottom\nAd: banner loaded", log.ToString());
@@ -333,7 +333,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_InterstitialIsShownEveryTenSecondsAndRequestedAgain()
+    public void InterstitialIsShownEveryTenSecondsAndRequestedAgain()
     {
         Open("sahne");
         Assert.Contains("Ad: interstitial loaded", log.ToString());
@@ -346,7 +346,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_WeatherButtonsToggleRainAndSnow()
+    public void WeatherButtonsToggleRainAndSnow()
     {
         Open("sahne");
         Type("click 20 20;wait 0.02");
@@ -359,7 +359,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_ObjectScrollsAndJumpsBack()
+    public void ObjectScrollsAndJumpsBack()
     {
         Open("sahne");
         objectScrolling hills = Find("hills").GetComponent<objectScrolling>();
@@ -374,7 +374,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_TextureOffsetFollowsTime()
+    public void TextureOffsetFollowsTime()
     {
         Open("sahne");
         Material sky = Find("sky").renderer.material;
@@ -386,7 +386,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_StartOpensTheMenuOrTheNamedSceneAndReportsBadCommands()
+    public void StartOpensTheMenuOrTheNamedSceneAndReportsBadCommands()
     {
         Open("test");
         Console.SetIn(new StringReader("show\nwait x\n"));
