@@ -30,8 +30,8 @@ public class Enemy : MonoBehaviour
     void Start () 
     {
         //Change the  color to randomized color for our Enemy object
-        SpriteRenderer childRenderer = GetComponent<SpriteRenderer>();
-        childRenderer.color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
+        SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
+        spriteRenderer.color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
         //Arranging the edge size of the camera
         float distance = (transform.position - Camera.main.transform.position).z;
         // Horizontally the enemy is kept within 10% to 90% of the viewport width. The clamped x is
